@@ -108,6 +108,8 @@ namespace MT2801
 
             subXml_画面定義_Read();
             subInit_HeadPanel();
+            subXml_to_項目Data();
+            sub画面項目セット処理();
             subInit_FuncPanel(ref mblnFkeyUse);
             subSet_MrsPropaty();
         }
@@ -734,6 +736,11 @@ namespace MT2801
 				strMsg = "伝票番号 :   " + txtDenp.Text + " を " + strActiobName + " しました。";
 				CntFP.mcntFPstrMsg = strMsg;
 				CntFP.cntsubFP_Disp(5);
+				if (e == 12 && chkPrint.Checked) {
+					DataTable dtbPrint = modMT2801.gobjTRTZ.mdtbTRTZ;
+					SetSNAME_NM(ref dtbPrint);
+					rpt納品書.subPrint(dtbPrint);
+				}
 			} else {
 				strMsg = "伝票番号 :   " + txtDenp.Text + " の" + strActiobName + "に失敗しました。";
 				MessageBox.Show(strMsg, "確認", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
