@@ -204,6 +204,7 @@ namespace MT2801
 
 		private bool fnc検索ByMasterGet(int intLevel, Control ctrl)
 		{
+			CntHP.mcntHP_Disp();
 			using (frmMT2801_検索 frm検索 = new frmMT2801_検索(modMT2801MF_Get.gdtbTANTO)) {
 				if (frm検索.ShowDialog() != DialogResult.OK) {
 					return false;

@@ -33,7 +33,7 @@ namespace MT2801
 
 		public static Color gcolB新規 = Color.LightCyan, gcolB変更 = Color.Honeydew, gcolB削除 = Color.MistyRose;
 		public static Color gcolF新規 = Color.Blue, gcolF変更 = Color.Green, gcolF削除 = Color.Red;
-		public static string gstr新規処理 = "新規", gstr変更処理 = "取置呼出", gstr削除処理 = "削除";
+		public static string gstr新規処理 = "新規処理", gstr変更処理 = "変更処理", gstr削除処理 = "削除処理";
 
 		public static clsTRTZ gobjTRTZ = new clsTRTZ();
 		public static clsTanto gobjTanto = new clsTanto();
