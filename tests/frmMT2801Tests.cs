@@ -14,10 +14,14 @@ namespace MT2801.Tests
 		private static readonly string gstrPath = AppDomain.CurrentDomain.BaseDirectory;
 		private frmMT2801 frm;
 		private string mstrMsg;
+		private Timer mtmrAnswer = new Timer();
 
-		// 毎回 db/MT2801.sql を入れ直し、Program と同じく画面を開く
+		// 毎回 db/MT2801.sql と設定ファイル (org/) を入れ直し、Program と同じく画面を開く
 		public frmMT2801Tests()
 		{
+			foreach (string strFile in Directory.GetFiles(Path.Combine(gstrPath, "org"))) {
+				File.Copy(strFile, Path.Combine(gstrPath, Path.GetFileName(strFile)), true);
+			}
 			modMT2801.gobjCommDB = null;
 			subSQL(File.ReadAllText(Path.Combine(gstrPath, "MT2801.sql")));
 			frm = new frmMT2801();
@@ -28,6 +32,7 @@ namespace MT2801.Tests
 		// 店舗が空のままでも閉じる (F1 をマウスで押した時と同じく出口チェックなし)
 		public void Dispose()
 		{
+			mtmrAnswer.Stop();
 			NnsTextBox.NnsTextBox.NnsExitCheckSh = false;
 			frm.Close();
 			NnsTextBox.NnsTextBox.NnsExitCheckSh = true;
@@ -45,18 +50,18 @@ namespace MT2801.Tests
 		private void subAnswer(params Action<Form>[] acts)
 		{
 			Queue<Action<Form>> que = new Queue<Action<Form>>(acts);
-			Timer tmr = new Timer();
-			tmr.Interval = 100;
-			tmr.Tick += (s, e) => {
+			mtmrAnswer = new Timer();
+			mtmrAnswer.Interval = 100;
+			mtmrAnswer.Tick += (s, e) => {
 				Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
 				if (dlg != null) {
 					que.Dequeue()(dlg);
 					if (que.Count == 0) {
-						tmr.Stop();
+						mtmrAnswer.Stop();
 					}
 				}
 			};
-			tmr.Start();
+			mtmrAnswer.Start();
 		}
 
 		// メッセージボックス: 文を記録して閉じる
@@ -87,17 +92,12 @@ namespace MT2801.Tests
 		public void MissingSettings()
 		{
 			clsCommDB.mclsCommDB objCommDB = modMT2801.gobjCommDB;
-			string strIni = Path.Combine(gstrPath, "DClient.xml");
-			File.Move(strIni, strIni + ".bak");
-			try {
-				modMT2801.gobjCommDB = new clsCommDB.mclsCommDB();
-				subAnswer(subOK);
-				Assert.False(modMT2801.fncStartMain());
-				Assert.Equal("Mtメインを起動して再度実行下さい　プログラムを終了します。", mstrMsg);
-			} finally {
-				File.Move(strIni + ".bak", strIni);
-				modMT2801.gobjCommDB = objCommDB;
-			}
+			File.Delete(Path.Combine(gstrPath, "DClient.xml"));
+			modMT2801.gobjCommDB = new clsCommDB.mclsCommDB();
+			subAnswer(subOK);
+			Assert.False(modMT2801.fncStartMain());
+			Assert.Equal("Mtメインを起動して再度実行下さい　プログラムを終了します。", mstrMsg);
+			modMT2801.gobjCommDB = objCommDB;
 		}
 
 		[Fact]
@@ -231,7 +231,6 @@ namespace MT2801.Tests
 			Assert.Equal("佐藤", frm.CntHP.mcntHP_NAME[9]);
 			frm.CntFP.cntFkey_Down_Chk(1);
 			string strIni = File.ReadAllText(Path.Combine(gstrPath, "DClient.xml"));
-			File.WriteAllText(Path.Combine(gstrPath, "DClient.xml"), strIni.Replace("<Xml担当者>2<", "<Xml担当者>1<"));
 			Assert.Contains("<Xml担当者>2</Xml担当者>", strIni);
 			Assert.Contains("<Xml担当Level>5</Xml担当Level>", strIni);
 		}
@@ -239,17 +238,11 @@ namespace MT2801.Tests
 		[Fact]
 		public void Settings()
 		{
-			string strXml = Path.Combine(gstrPath, "MT2801設定.xml");
-			string strOld = File.ReadAllText(strXml);
-			try {
-				subAnswer(dlg => { ((frmMT2801_設定)dlg).dgv項目.Rows[3].Cells[6].Value = "常連"; ((frmMT2801_設定)dlg).btn保存.PerformClick(); });
-				subKey(Keys.ShiftKey);
-				frm.CntFP.cntFkey_Down_Chk(5);
-				Assert.Equal("常連", frm.txt顧客.Text);
-				Assert.Contains("<Xml顧客>顧客,0000,0001,0000,0001,00000,      常連,", File.ReadAllText(strXml));
-			} finally {
-				File.WriteAllText(strXml, strOld);
-			}
+			subAnswer(dlg => { ((frmMT2801_設定)dlg).dgv項目.Rows[3].Cells[6].Value = "常連"; ((frmMT2801_設定)dlg).btn保存.PerformClick(); });
+			subKey(Keys.ShiftKey);
+			frm.CntFP.cntFkey_Down_Chk(5);
+			Assert.Equal("常連", frm.txt顧客.Text);
+			Assert.Contains("<Xml顧客>顧客,0000,0001,0000,0001,00000,      常連,", File.ReadAllText(Path.Combine(gstrPath, "MT2801設定.xml")));
 		}
 
 		// キーを押す: KeyPreview のフォーム、次に入力中の項目へ
