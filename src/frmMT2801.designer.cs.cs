@@ -434,6 +434,7 @@ namespace MT2801
 						sub画面初期化(true);
                         subSetFocus_KeyControl();
 					}
+					vework.Dispose();
 					vework = null;
 					
 					CntFP.cntsubFP_Disp(1);

@@ -238,10 +238,12 @@ namespace MT2801.Tests
 		[Fact]
 		public void Settings()
 		{
-			subAnswer(dlg => { ((frmMT2801_設定)dlg).dgv項目.Rows[3].Cells[6].Value = "常連"; ((frmMT2801_設定)dlg).btn保存.PerformClick(); });
+			Form frm設定 = null;
+			subAnswer(dlg => { frm設定 = dlg; ((frmMT2801_設定)dlg).dgv項目.Rows[3].Cells[6].Value = "常連"; ((frmMT2801_設定)dlg).btn保存.PerformClick(); });
 			subKey(Keys.ShiftKey);
 			frm.CntFP.cntFkey_Down_Chk(5);
 			Assert.Equal("常連", frm.txt顧客.Text);
+			Assert.True(frm設定.IsDisposed);
 			Assert.Contains("<Xml顧客>顧客,0000,0001,0000,0001,00000,      常連,", File.ReadAllText(Path.Combine(gstrPath, "MT2801設定.xml")));
 		}
 
