@@ -65,8 +65,8 @@ namespace MT2801
 			this.KeyDown += this.frmMT2801_KeyDown;
 			// Index 0 goes unused in both arrays: F-key flags use 1 to 24 and key controls use 1
 			// to 10. That is why the sizes are 25 and 11.
-			mblnFkeyUse = (bool[])Utils.CopyArray(mblnFkeyUse, new bool[25]);
-			mctrlKey = (Control[])Utils.CopyArray(mctrlKey, new Control[11]);
+			mblnFkeyUse = new bool[25];
+			mctrlKey = new Control[11];
 			mblnDoubleAction = false;
 			
 			//この呼び出しはデザイナーで必要です。
@@ -163,15 +163,8 @@ namespace MT2801
 				ProjectData.EndApp();
 			}
 
-            // Properties cannot be passed by ref, so each combo is copied to a local, filled, then
-            // assigned back.
-            ComboBox cboWork = cboTenpo;
-            modMT2801MF_Get.subMF_Index_Get_Tenpo(ref cboWork);
-            cboTenpo = cboWork;
-			
-            cboWork = cboTanto;
-			modMT2801MF_Get.subMF_Index_Get_Tanto(ref cboWork);
-            cboTanto = cboWork;
+			modMT2801MF_Get.subMF_Index_Get_Tenpo(ref cboTenpo);
+			modMT2801MF_Get.subMF_Index_Get_Tanto(ref cboTanto);
 			
 			ComboBox cboWork2 = null;
 			// A null combo is passed here, so this call only loads the department data and fills
@@ -376,8 +369,7 @@ namespace MT2801
 				case 11:
 					//モード変更
 					if (modMT2801.genmMode == modMT2801.処理Mode.変更 | modMT2801.genmMode == modMT2801.処理Mode.削除) {
-						bool blnWork = fnc検索_FrmDENP_GET();
-						if (blnWork) {
+						if (fnc検索_FrmDENP_GET()) {
 							if (modMT2801.gobjTRTZ.FncTRTZ_DATA_Get()) {
 								sub表示_1伝票();
 							}
@@ -697,8 +689,6 @@ namespace MT2801
 		
 		private bool fncDbWrite(int e)
 		{
-			bool functionReturnValue = false;
-			
 			string strMsg = "";
 			string strActiobName = "";
 			
@@ -751,15 +741,11 @@ namespace MT2801
 
 			this.Cursor = Cursors.Default;
 			
-			functionReturnValue = blnDB_Check;
-			
-			return functionReturnValue;
+			return blnDB_Check;
 		}
 		
 		private string fncMake1Line(modMT2801.項目 udt項目Data)
 		{
-			string functionReturnValue = null;
-			
 			string strLine = udt項目Data.strName;
 			// Numbers are zero-padded to fixed widths. For example, level 5 becomes "0005" and
 			// focus 12 becomes "00012". The strNewSet value is padded on the left with spaces to 8
@@ -772,9 +758,7 @@ namespace MT2801
 			strLine = strLine + "," + udt項目Data.strNewSet.PadLeft(8);
 			strLine = strLine + "," + udt項目Data.strMemo1;
 			strLine = strLine + "," + udt項目Data.strMemo2;
-			functionReturnValue = strLine;
-			
-			return functionReturnValue;
+			return strLine;
 		}
 
         private void SetSNAME_NM(ref DataTable dtbPrint)
@@ -838,19 +822,18 @@ namespace MT2801
         }
 		private void subInit_HeadPanel()
 		{
-			cntHaedPanel.cntHeadPanel with_1 = CntHP;
-			with_1.mcntHP_Init();
+			CntHP.mcntHP_Init();
 			
-			with_1.mcntHP_NAME[0] = mXml画面定義.XmlTitle;
-			with_1.mcntHP_NAME[1] = modMT2801.gstrName;
-			with_1.mcntHP_NAME[2] = modMT2801.gstrVER;
+			CntHP.mcntHP_NAME[0] = mXml画面定義.XmlTitle;
+			CntHP.mcntHP_NAME[1] = modMT2801.gstrName;
+			CntHP.mcntHP_NAME[2] = modMT2801.gstrVER;
 			
-			with_1.mcntHP_NAME[3] = "店舗番号:";
-			with_1.mcntHP_NAME[4] = modMT2801.gintIni店舗.ToString();
-			with_1.mcntHP_NAME[5] = "端末番号:";
-			with_1.mcntHP_NAME[6] = modMT2801.gintIni端末.ToString();
-			with_1.mcntHP_NAME[7] = "担当者:";
-			with_1.mcntHP_NAME[8] = modMT2801.glngIni担当者.ToString();
+			CntHP.mcntHP_NAME[3] = "店舗番号:";
+			CntHP.mcntHP_NAME[4] = modMT2801.gintIni店舗.ToString();
+			CntHP.mcntHP_NAME[5] = "端末番号:";
+			CntHP.mcntHP_NAME[6] = modMT2801.gintIni端末.ToString();
+			CntHP.mcntHP_NAME[7] = "担当者:";
+			CntHP.mcntHP_NAME[8] = modMT2801.glngIni担当者.ToString();
 			
 			//---------- ウィンドウ生成 --------
 			//ウィンドウサイズ可変不可
@@ -873,40 +856,39 @@ namespace MT2801
 
 
 			//区分
-			frmMT2801 with_2 = this;
 			// The Tags 1 to 10 are the indices into gudt項目Data and mctrlKey. All three must stay
 			// in step.
-			with_2.cboKUBUN.Tag = 1;
+			cboKUBUN.Tag = 1;
 			//納品書印刷
-			with_2.chkPrint.Tag = 2;
+			chkPrint.Tag = 2;
 			//店舗
-			with_2.txtTenpo.Tag = 3;
+			txtTenpo.Tag = 3;
 			//顧客
-			with_2.txt顧客.Tag = 4;
+			txt顧客.Tag = 4;
 			//客層
-			with_2.txt客層.Tag = 5;
+			txt客層.Tag = 5;
 			//担当
-			with_2.txtTanto.Tag = 6;
+			txtTanto.Tag = 6;
 			//備考
-			with_2.txtBiko.Tag = 7;
+			txtBiko.Tag = 7;
 			//レジ番号
-			with_2.txtRegi.Tag = 8;
+			txtRegi.Tag = 8;
 			//売上日付
-			with_2.txtDDate.Tag = 9;
+			txtDDate.Tag = 9;
 			//伝票番号
-			with_2.txtDenp.Tag = 10;
+			txtDenp.Tag = 10;
 			
 			// 店舗
-			mctrlKey[3] = with_2.txtTenpo;
-			mctrlKey[1] = with_2.cboKUBUN;
-			mctrlKey[5] = with_2.txt客層;
-			mctrlKey[2] = with_2.chkPrint;
-			mctrlKey[4] = with_2.txt顧客;
-			mctrlKey[6] = with_2.txtTanto;
-			mctrlKey[7] = with_2.txtBiko;
-			mctrlKey[8] = with_2.txtRegi;
-			mctrlKey[9] = with_2.txtDDate;
-			mctrlKey[10] = with_2.txtDenp;
+			mctrlKey[3] = txtTenpo;
+			mctrlKey[1] = cboKUBUN;
+			mctrlKey[5] = txt客層;
+			mctrlKey[2] = chkPrint;
+			mctrlKey[4] = txt顧客;
+			mctrlKey[6] = txtTanto;
+			mctrlKey[7] = txtBiko;
+			mctrlKey[8] = txtRegi;
+			mctrlKey[9] = txtDDate;
+			mctrlKey[10] = txtDenp;
 		}
 	}
 }
