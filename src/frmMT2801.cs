@@ -644,7 +644,7 @@ namespace MT2801
 			
 			System.Windows.Forms.DialogResult intMsgAns = default(System.Windows.Forms.DialogResult);
 			string strMsg = "";
-            string strActiobName = "";
+            string strActionName = "";
 			mblnDoubleAction = true;
 
 			//マネジメント・ツリーの入力チェック
@@ -667,16 +667,16 @@ namespace MT2801
 				switch (e) {
 						
 					case 12:
-						strActiobName = "　引渡し処理　";
+						strActionName = "　引渡し処理　";
 
 						break;
 					case 9:
-						strActiobName = "　キャンセル処理　";
+						strActionName = "　キャンセル処理　";
 
 						break;
 				}
 
-				strMsg = strActiobName + "を実行してもいよろしいですか？　";
+				strMsg = strActionName + "を実行してもいよろしいですか？　";
 				intMsgAns = MessageBox.Show(strMsg, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 				if (intMsgAns == DialogResult.No) {
 					return false;
@@ -690,7 +690,7 @@ namespace MT2801
 		private bool fncDbWrite(int e)
 		{
 			string strMsg = "";
-			string strActiobName = "";
+			string strActionName = "";
 			
 			this.Cursor = Cursors.WaitCursor;
 			CntFP.mcntFPstrMsg = "データの更新中・・・";
@@ -702,12 +702,12 @@ namespace MT2801
 				case 12:
 					//引渡し
 					modMT2801.gobjTRTZ.mudtKey.intKUBN = 2;
-					strActiobName = " 取置き引渡し処理 ";
+					strActionName = " 取置き引渡し処理 ";
 					break;
 				case 9:
 					//取消
 					modMT2801.gobjTRTZ.mudtKey.intKUBN = 3;
-					strActiobName = " 取置きキャンセル処理 ";
+					strActionName = " 取置きキャンセル処理 ";
 					break;
 			}
 			
@@ -724,7 +724,7 @@ namespace MT2801
 			// On success the result stays in the status bar. On failure a message box is shown and
 			// the status is cleared.
 			if (blnDB_Check) {
-				strMsg = "伝票番号 :   " + txtDenp.Text + " を " + strActiobName + " しました。";
+				strMsg = "伝票番号 :   " + txtDenp.Text + " を " + strActionName + " しました。";
 				CntFP.mcntFPstrMsg = strMsg;
 				CntFP.cntsubFP_Disp(5);
 				if (e == 12 && chkPrint.Checked) {
@@ -733,7 +733,7 @@ namespace MT2801
 					rpt納品書.subPrint(dtbPrint);
 				}
 			} else {
-				strMsg = "伝票番号 :   " + txtDenp.Text + " の" + strActiobName + "に失敗しました。";
+				strMsg = "伝票番号 :   " + txtDenp.Text + " の" + strActionName + "に失敗しました。";
 				MessageBox.Show(strMsg, "確認", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				CntFP.mcntFPstrMsg = "";
 				CntFP.cntsubFP_Disp(5);
